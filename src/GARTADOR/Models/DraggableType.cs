@@ -1,0 +1,25 @@
+using UnityEngine;
+using GARTADOR.Extensions;
+
+using GARTADOR.Entities;
+using GARTADOR.Models.InteractiveObjects;
+
+using GARTADOR.Models.Hikyaku;
+using GARTADOR.Descriptions;
+
+namespace GARTADOR.Models
+{
+	/// <summary>
+	/// Kinds of optical pieces the player can drag in a level.
+	/// </summary>
+	public enum DraggableType
+	{
+		ConcaveLens,
+		ConvexLens,
+		Mirror,
+		Prisma,
+		PitMirror,
+		BumpMirror,
+		Filter
+	}
+}
