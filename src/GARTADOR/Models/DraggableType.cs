@@ -1,11 +1,6 @@
 using UnityEngine;
-using GARTADOR.Extensions;
 
-using GARTADOR.Entities;
-using GARTADOR.Models.InteractiveObjects;
 
-using GARTADOR.Models.Hikyaku;
-using GARTADOR.Descriptions;
 
 namespace GARTADOR.Models
 {

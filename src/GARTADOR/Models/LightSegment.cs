@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using GARTADOR.Extensions;
-using GARTADOR.Models.InteractiveObjects;
 
-using GARTADOR.Entities;
 
 namespace GARTADOR.Models
 {
