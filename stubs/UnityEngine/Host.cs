@@ -24,7 +24,7 @@ namespace UnityEngine
 			GameObject.all.Clear ();
 			LeanTween.Reset ();
 			Time.time = 0;
-			Input.button = Input.down = Input.up = false;
+			Input.down = Input.up = false;
 			pressed = null;
 		}
 
@@ -72,7 +72,7 @@ namespace UnityEngine
 		public static void MouseDown (float x, float y)
 		{
 			Input.mousePosition = new Vector3 (x, y);
-			Input.button = Input.down = true;
+			Input.down = true;
 			Frame ();
 		}
 
@@ -84,7 +84,6 @@ namespace UnityEngine
 
 		public static void MouseUp ()
 		{
-			Input.button = false;
 			Input.up = true;
 			Frame ();
 		}

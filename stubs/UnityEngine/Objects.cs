@@ -293,7 +293,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition { get; internal set; }
-		internal static bool button, down, up;
+		internal static bool down, up;
 
 		public static bool GetMouseButtonUp (int b) { return b == 0 && up; }
 	}
