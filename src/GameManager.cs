@@ -104,6 +104,7 @@ public class GameManager : MonoBehaviour
         playScreen.gameObject.SetActive(false);
         endScreen.gameObject.SetActive(false);
         homeScreen.gameObject.SetActive(false);
+        lvlslctscreen.localPosition = Vector3.zero;
         // The trail fades in first, and the next level's icon fades in one second later.
         LeanTween.alpha(trans[currentLevel].rectTransform, 1, 1);
         LeanTween.alpha(levelicons[currentLevel+1].rectTransform, 1, 1).setDelay(1);
@@ -137,15 +138,15 @@ public class GameManager : MonoBehaviour
         playScreen.gameObject.SetActive(true);
         endScreen.gameObject.SetActive(false);
         homeScreen.gameObject.SetActive(false);
-        // The unlock marks use the finished level's index, so they must run before currentLevel is
-        // incremented.
+        // The unlock marks use the finished level's index, so they must run before currentLevel moves
+        // on. After the last level the first one comes again.
         trans[currentLevel].color = new Color(1,1,1,1);
         levelicons[currentLevel+1].color = new Color(1,1,1,1);
         LeanTween.moveX(endScreen, -Screen.height, 0.4f).setEaseOutCirc().setOnComplete(()=>{
             endScreen.gameObject.SetActive(false);
             tutorial.StartTutorial();
         });
-        currentLevel++;
+        currentLevel = (currentLevel + 1) % levels.Count;
         StartGame(levels[currentLevel]);
     }
 
@@ -165,7 +166,7 @@ public class GameManager : MonoBehaviour
             musicbut.gameObject.SetActive(true);
             LeanTween.moveY(facebookbut.gameObject, facebookbut.transform.position.y - height, 0.4f).setEaseOutQuad();
             LeanTween.move(SFXbut.gameObject, new Vector3(SFXbut.transform.position.x + height, SFXbut.transform.position.y + height/2, SFXbut.transform.position.z), 0.4f).setEaseOutQuad();
-            LeanTween.move(musicbut.gameObject, new Vector3(musicbut.transform.position.x - height, SFXbut.transform.position.y + height/2, SFXbut.transform.position.z), 0.4f).setEaseOutQuad();
+            LeanTween.move(musicbut.gameObject, new Vector3(musicbut.transform.position.x - height, musicbut.transform.position.y + height/2, musicbut.transform.position.z), 0.4f).setEaseOutQuad();
         }
         else
         {
@@ -178,7 +179,7 @@ public class GameManager : MonoBehaviour
             LeanTween.move(SFXbut.gameObject, new Vector3(SFXbut.transform.position.x - height, SFXbut.transform.position.y - height/2, SFXbut.transform.position.z), 0.4f).setEaseInQuad().setOnComplete(()=>{
                 SFXbut.gameObject.SetActive(false);
             });
-            LeanTween.move(musicbut.gameObject, new Vector3(musicbut.transform.position.x + height, SFXbut.transform.position.y - height/2, SFXbut.transform.position.z), 0.4f).setEaseInQuad().setOnComplete(()=>{
+            LeanTween.move(musicbut.gameObject, new Vector3(musicbut.transform.position.x + height, musicbut.transform.position.y - height/2, musicbut.transform.position.z), 0.4f).setEaseInQuad().setOnComplete(()=>{
                 musicbut.gameObject.SetActive(false);
             });
         }

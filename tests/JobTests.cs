@@ -87,6 +87,7 @@ public class JobTests
 		Start ();
 		Do ("press start", "wait 1", "press levels", "wait 1");
 		Assert.True (Shown ("LevelSelectScreen"));
+		Assert.Equal (0, gm.lvlslctscreen.localPosition.x);
 		Assert.False (Shown ("PlayScreen"));
 		Assert.Equal (1, Get<Image> ("trail1").color.a);
 		Assert.True (Get<Image> ("level2").color.a < 1);
@@ -274,6 +275,12 @@ public class JobTests
 		Assert.Equal (1, gm.trans [0].color.a);
 		Assert.Equal (1, gm.levelicons [1].color.a);
 		Assert.False (Shown ("tutorial"));
+
+		// After the last level, next starts the first again.
+		OpenLevel (3, cleared: 2);
+		Do (Place (0, 1, 3), Place (1, 2, 3), "press play", "wait 3", "press next", "wait 1");
+		Assert.True (Shown ("level1"));
+		Assert.Equal (0, gm.currentLevel);
 	}
 
 	[Fact]

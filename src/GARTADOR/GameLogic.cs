@@ -1,5 +1,6 @@
 using GARTADOR;
 using GARTADOR.Models;
+using Light = GARTADOR.Models.Light;
 using GARTADOR.Objects;
 using System.Collections.Generic;
 using UnityEngine;

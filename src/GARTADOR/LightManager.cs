@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GARTADOR.Models;
+using Light = GARTADOR.Models.Light;
 
 namespace GARTADOR
 {

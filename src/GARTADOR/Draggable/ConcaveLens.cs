@@ -1,5 +1,6 @@
 using UnityEngine;
 using GARTADOR.Models;
+using Light = GARTADOR.Models.Light;
 using System.Collections.Generic;
 
 namespace GARTADOR.Draggable

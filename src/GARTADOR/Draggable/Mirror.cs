@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GARTADOR.Models;
+using Light = GARTADOR.Models.Light;
 
 namespace GARTADOR.Draggable
 {

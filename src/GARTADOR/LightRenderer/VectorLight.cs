@@ -108,7 +108,7 @@ namespace GARTADOR.LightRenderer
 			}
 			
 			if (positions.Count < 2) {
-				if (expectedDistance > totalDistanceSegment) {
+				if (expectedDistance > (segment.end - segment.start).magnitude) {
 					positions.Add (segment.end);
 				} else {
 					positions.Add (segment.start + direction * expectedDistance);
