@@ -14,8 +14,8 @@ namespace GARTADOR
         public Color color;
         public Vector3 start;
         public Vector3 end;
-        public float startsWith;
-        public float endsWidth;
+        public float startWidth;
+        public float endWidth;
         public LightMoveType moveType;
         public float dist;
         public bool completionSegment;
@@ -104,8 +104,8 @@ namespace GARTADOR
                     segment.end = l.from + (l.direction.normalized * 10);
                 }
                 segment.moveType = l.moveType;
-                segment.startsWith = width;
-                segment.endsWidth = width;
+                segment.startWidth = width;
+                segment.endWidth = width;
                 segment.dist = dist;
                 segment.completionSegment = l.isComplation;
                 // Accumulates path length so the next segment on the same track knows where it

@@ -39,8 +39,8 @@ namespace GARTADOR.LightRenderer
 			line.startColor = segment.color;
 			line.endColor = segment.color;
 			
-			line.startWidth = segment.startsWith;
-			line.endWidth = segment.endsWidth;
+			line.startWidth = segment.startWidth;
+			line.endWidth = segment.endWidth;
 			
 			var poss = new List<Vector3> { segment.start, segment.end };
 			

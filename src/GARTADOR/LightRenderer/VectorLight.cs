@@ -54,7 +54,7 @@ namespace GARTADOR.LightRenderer
 
 			
 			spikeLine.SetColor ((Color32)color);
-			spikeLine.SetWidth (segment.startsWith);
+			spikeLine.SetWidth (segment.startWidth);
 			
 			var positions = new List<Vector3> ();
 			
@@ -127,7 +127,7 @@ namespace GARTADOR.LightRenderer
 
 			
 			spikeLine.SetColor ((Color32)segment.color);
-			spikeLine.SetWidth (segment.startsWith);
+			spikeLine.SetWidth (segment.startWidth);
 			
 			var expectedDistance = distance - segment.dist;
 			
