@@ -96,6 +96,7 @@ namespace UnityEngine
 		public static float Sin (float f) { return (float)Math.Sin (f); }
 		public static float Cos (float f) { return (float)Math.Cos (f); }
 		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
+		public static float Exp (float p) { return (float)Math.Exp (p); }
 		public static int Max (int a, int b) { return Math.Max (a, b); }
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
 	}

@@ -23,7 +23,7 @@ namespace GARTADOR.LightRenderer
 			
 			spikeLine = new VectorLine(nameOfCurve, buildUp, 4.0f, LineType.Continuous);
 			
-			spikeLine.SetColor((Color32)color);
+			spikeLine.SetColor(color);
 			spikeLine.material = mat;
 			spikeLine.Draw3D();		
 			
@@ -56,16 +56,16 @@ namespace GARTADOR.LightRenderer
 				
 				float convertedAngle = 2f * Mathf.PI * degInterval / 360f;
 				
-				// Gaussian fade of the ripple along the ring: mulpy is 1 at point 0 and about 0.37
-				// at point 30, so one side ripples and the other stays near a plain circle.
-				float mulpy = Mathf.Pow(2.7182818284590452353602874713527f, -Mathf.Pow(i/30f, 2f));
+				// Gaussian fade of the ripple along the ring: multiplier is 1 at point 0 and about
+				// 0.37 at point 30, so one side ripples and the other stays near a plain circle.
+				float multiplier = Mathf.Exp(-Mathf.Pow(i/30f, 2f));
 				
-				float curveRad = radius + Mathf.Sin(10f*convertedAngle + Time.time) * 0.2f * mulpy;
+				float curveRad = radius + Mathf.Sin(10f*convertedAngle + Time.time) * 0.2f * multiplier;
 				
-				float p5x = curveRad * Mathf.Cos(convertedAngle);
-				float p5y = curveRad * Mathf.Sin(convertedAngle);
+				float x = curveRad * Mathf.Cos(convertedAngle);
+				float y = curveRad * Mathf.Sin(convertedAngle);
 				
-				buildUp.Add(new Vector3(p5x, p5y, 0f));
+				buildUp.Add(new Vector3(x, y, 0f));
 			}
 			
 			spikeLine.MakeSpline(buildUp.ToArray(), segments, true);	

@@ -53,7 +53,7 @@ namespace GARTADOR.LightRenderer
 			var spikeLine = renderGroup.spikeLine;
 
 			
-			spikeLine.SetColor ((Color32)color);
+			spikeLine.SetColor (color);
 			spikeLine.SetWidth (segment.startWidth);
 			
 			var positions = new List<Vector3> ();
@@ -89,7 +89,7 @@ namespace GARTADOR.LightRenderer
 			int counter = 0;
 			for (int i = 0; i < totalDistanceSegment; i++) {
 				centerPos += direction/10f;
-				float offset = (0.1f)*Mathf.Sin (counter*10 + Time.time * 10f + timeDelta);
+				float offset = 0.1f*Mathf.Sin (counter*10 + Time.time * 10f + timeDelta);
 				
 				Vector3 offsetDirection = new Vector3 (-direction.y, direction.x);
 				// The offset accumulates sideways into centerPos, so the wave drifts as well as
@@ -126,7 +126,7 @@ namespace GARTADOR.LightRenderer
 			var spikeLine = renderGroup.spikeLine;
 
 			
-			spikeLine.SetColor ((Color32)segment.color);
+			spikeLine.SetColor (segment.color);
 			spikeLine.SetWidth (segment.startWidth);
 			
 			var expectedDistance = distance - segment.dist;
@@ -216,13 +216,13 @@ namespace GARTADOR.LightRenderer
 			
 			// The random suffix keeps names distinct so GameObject.Find below returns this line's
 			// object; a repeated suffix would find the wrong one.
-			string line_name = "lightrenderer" + RandomString(4);
+			string lineName = "lightrenderer" + RandomString(4);
 			
-			VectorLine spikeLine = new VectorLine (line_name, buildUp, 10.0f, LineType.Continuous);
+			VectorLine spikeLine = new VectorLine (lineName, buildUp, 10.0f, LineType.Continuous);
 			spikeLine.material = material;
 			spikeLine.Draw3D ();
 		
-			var curveMesh = GameObject.Find (line_name);
+			var curveMesh = GameObject.Find (lineName);
 			
 			curveMesh.transform.position = transform.position;
 			RendererGroup renderGroup = new RendererGroup ();
