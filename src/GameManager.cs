@@ -157,29 +157,27 @@ public class GameManager : MonoBehaviour
         // the same amounts.
         if(!facebookbut.gameObject.activeSelf)
         {
-            float height;
-            height = settings.rect.width;
+            float width = settings.rect.width;
             LeanTween.alpha(settings, 0.4f, 0.4f).setRecursive(false);
 
             facebookbut.gameObject.SetActive(true);
             SFXbut.gameObject.SetActive(true);
             musicbut.gameObject.SetActive(true);
-            LeanTween.moveY(facebookbut.gameObject, facebookbut.transform.position.y - height, 0.4f).setEaseOutQuad();
-            LeanTween.move(SFXbut.gameObject, new Vector3(SFXbut.transform.position.x + height, SFXbut.transform.position.y + height/2, SFXbut.transform.position.z), 0.4f).setEaseOutQuad();
-            LeanTween.move(musicbut.gameObject, new Vector3(musicbut.transform.position.x - height, musicbut.transform.position.y + height/2, musicbut.transform.position.z), 0.4f).setEaseOutQuad();
+            LeanTween.moveY(facebookbut.gameObject, facebookbut.transform.position.y - width, 0.4f).setEaseOutQuad();
+            LeanTween.move(SFXbut.gameObject, new Vector3(SFXbut.transform.position.x + width, SFXbut.transform.position.y + width/2, SFXbut.transform.position.z), 0.4f).setEaseOutQuad();
+            LeanTween.move(musicbut.gameObject, new Vector3(musicbut.transform.position.x - width, musicbut.transform.position.y + width/2, musicbut.transform.position.z), 0.4f).setEaseOutQuad();
         }
         else
         {
-            float height;
-            height = settings.rect.width;
+            float width = settings.rect.width;
             LeanTween.alpha(settings, 1, 0.4f).setRecursive(false);
-            LeanTween.moveY(facebookbut.gameObject, facebookbut.transform.position.y+height, 0.4f).setEaseInQuad().setOnComplete(()=>{
+            LeanTween.moveY(facebookbut.gameObject, facebookbut.transform.position.y+width, 0.4f).setEaseInQuad().setOnComplete(()=>{
                 facebookbut.gameObject.SetActive(false);
             });
-            LeanTween.move(SFXbut.gameObject, new Vector3(SFXbut.transform.position.x - height, SFXbut.transform.position.y - height/2, SFXbut.transform.position.z), 0.4f).setEaseInQuad().setOnComplete(()=>{
+            LeanTween.move(SFXbut.gameObject, new Vector3(SFXbut.transform.position.x - width, SFXbut.transform.position.y - width/2, SFXbut.transform.position.z), 0.4f).setEaseInQuad().setOnComplete(()=>{
                 SFXbut.gameObject.SetActive(false);
             });
-            LeanTween.move(musicbut.gameObject, new Vector3(musicbut.transform.position.x + height, musicbut.transform.position.y - height/2, musicbut.transform.position.z), 0.4f).setEaseInQuad().setOnComplete(()=>{
+            LeanTween.move(musicbut.gameObject, new Vector3(musicbut.transform.position.x + width, musicbut.transform.position.y - width/2, musicbut.transform.position.z), 0.4f).setEaseInQuad().setOnComplete(()=>{
                 musicbut.gameObject.SetActive(false);
             });
         }
@@ -190,13 +188,12 @@ public class GameManager : MonoBehaviour
 
     public void LogoAnim()
     {
-        float height;
-        height = settings.rect.width/10;
+        float offset = settings.rect.width/10;
         // The three lights ping-pong by a tenth of the settings width. Their starts are staggered
         // by one second each.
-        LeanTween.moveLocalX(lightred.gameObject, lightred.transform.localPosition.x+height, 1.5f).setEaseInOutQuad().setLoopPingPong(0).setDelay(0);
-        LeanTween.moveLocalX(lightgreen.gameObject, lightgreen.transform.localPosition.x+height, 1.5f).setEaseInOutQuad().setLoopPingPong(0).setDelay(1);
-        LeanTween.moveLocalX(lightblue.gameObject, lightblue.transform.localPosition.x+height, 1.5f).setEaseInOutQuad().setLoopPingPong(0).setDelay(2);
+        LeanTween.moveLocalX(lightred.gameObject, lightred.transform.localPosition.x+offset, 1.5f).setEaseInOutQuad().setLoopPingPong(0).setDelay(0);
+        LeanTween.moveLocalX(lightgreen.gameObject, lightgreen.transform.localPosition.x+offset, 1.5f).setEaseInOutQuad().setLoopPingPong(0).setDelay(1);
+        LeanTween.moveLocalX(lightblue.gameObject, lightblue.transform.localPosition.x+offset, 1.5f).setEaseInOutQuad().setLoopPingPong(0).setDelay(2);
     }
 
     public void ChangeMusicLogo()

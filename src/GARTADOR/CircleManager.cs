@@ -2,16 +2,16 @@ using System.Collections.Generic;
 using UnityEngine;
 
 namespace GARTADOR {
- public class CircleManager:UnityEngine.MonoBehaviour{
+ public class CircleManager:MonoBehaviour{
   
-  public List<GARTADOR.LightRenderer.Sexy> circles;
+  public List<LightRenderer.Sexy> circles;
    #region methods
   
    /// <summary>
    /// Slides every circle off to the left; each one is hidden once its own tween finishes.
    /// </summary>
    public void MoveLeft(){
-    foreach(GARTADOR.LightRenderer.Sexy circle in circles){
+    foreach(LightRenderer.Sexy circle in circles){
      MoveCircle(circle);
     }
    }

@@ -85,7 +85,7 @@ namespace GARTADOR
         List<RayTrack> TrackLight(Light sl)
         {
             var tracks = new List<RayTrack>();
-            var skipcollider = default(Collider2D);
+            Collider2D skipcollider = null;
             int count = 0;
             int iterations = 20;
             while (count < iterations)

@@ -54,31 +54,22 @@ namespace GARTADOR
         }
 
         public void ResetGrid() {
-            int i, j;
-            for (i = 0; i < 7; i++) {
-                for (j = 0; j < 5; j++) {
+            for (int i = 0; i < 7; i++) {
+                for (int j = 0; j < 5; j++) {
                     grid[i, j] = 0;
                 }
             }
 
-            int l;
-            Block b;
-            Vector2 pos;
-            for (l = 0; l < blocks.Count; l++) {
-                b = blocks[l];
+            foreach (Block b in blocks) {
                 // Blocks, sources and the destination are indexed without a bounds check, so each
                 // must sit inside the 7x5 area or this throws.
-                pos = WorldToGrid(b.transform.localPosition);
+                Vector2 pos = WorldToGrid(b.transform.localPosition);
                 grid[(int)pos.y, (int)pos.x] = 1;
             }
 
-            int n;
-            LightSource source;
-            Vector2 candidate;
-            for (n = 0; n < sources.Count; n++) {
-                source = sources[n];
-                candidate = WorldToGrid(source.transform.localPosition);
-                grid[(int)candidate.y, (int)candidate.x] = 1;
+            foreach (LightSource source in sources) {
+                Vector2 pos = WorldToGrid(source.transform.localPosition);
+                grid[(int)pos.y, (int)pos.x] = 1;
             }
 
             Vector2 d = WorldToGrid(destination.transform.localPosition);
